@@ -2492,8 +2492,8 @@ namespace AstroWarz
                     TimerPickup.Position.Y -= 1;
                 }
 
-                // Adds 40 seconds to the countdown. Overflow moves 59 seconds into a minute, so 30
-                // + 40 = 70 becomes 11 seconds and one more minute.
+                // Adds 40 seconds to the countdown. Overflow moves 60 seconds into a minute, so 30
+                // + 40 = 70 becomes 10 seconds and one more minute.
                 if (OtherCollisions(TimerPickup, Player) == true)
                 {
                     Seconds2 += 40;
@@ -2505,7 +2505,7 @@ namespace AstroWarz
 
                     if (Seconds2 > 59)
                     {
-                        Seconds2 -= 59;
+                        Seconds2 -= 60;
                         Minutes2++;
                     }
                 }
@@ -3844,9 +3844,8 @@ namespace AstroWarz
 
             // These states are set every frame because SpriteBatch changes render state when it
             // draws the 2D layer.
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;
-            graphics.GraphicsDevice.RenderState.AlphaTestEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
+            graphics.GraphicsDevice.BlendState = BlendState.AlphaBlend;
 
             switch (currentGameState)
             {
@@ -4201,6 +4200,21 @@ namespace AstroWarz
             }
 
             spriteBatch.End();
+
+            // While the switch is on, each drawn frame is saved as a numbered PNG in the folder
+            // the game runs in.
+            if (TakeScreenShot == true)
+            {
+                Color[] Frame = new Color[GraphicsDevice.PresentationParameters.BackBufferWidth * GraphicsDevice.PresentationParameters.BackBufferHeight];
+                GraphicsDevice.GetBackBufferData(Frame);
+                using (Texture2D Shot = new Texture2D(GraphicsDevice, GraphicsDevice.PresentationParameters.BackBufferWidth, GraphicsDevice.PresentationParameters.BackBufferHeight))
+                using (System.IO.Stream File = System.IO.File.Create("ScreenShot" + ScreenCount.ToString() + ".png"))
+                {
+                    Shot.SetData(Frame);
+                    Shot.SaveAsPng(File, Shot.Width, Shot.Height);
+                }
+                ScreenCount++;
+            }
 
             base.Draw(gameTime);
         }

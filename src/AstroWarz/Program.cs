@@ -10,6 +10,7 @@ namespace AstroWarz
             // The using block disposes the game and its graphics resources once Run returns.
             using (Game1 game = new AstroWarz.Game1())
             {
+                game.Components.Add(new VirtualGamePad(game));
                 game.Run();
             }
         }
