@@ -39,6 +39,8 @@ namespace AstroWarz.Tests
             Peek = new Fields(game);
         }
 
+        static readonly System.Collections.Generic.List<Game1> Games = new System.Collections.Generic.List<Game1>();
+
         [DllImport("libSDL2-2.0.so.0")]
         static extern int SDL_JoystickDetachVirtual(int deviceIndex);
 
@@ -47,8 +49,10 @@ namespace AstroWarz.Tests
             Session session;
             Exception failure = null;
             // Unlike Program.Main, the Game is not disposed: disposing it quits SDL, and Mesa's GLX
-            // crashes when the next Game's GL context is deleted after SDL has started again.
+            // crashes when the next Game's GL context is deleted after SDL has started again. Nor is
+            // it finalized: it is kept to the end of the process.
             Game1 game = new Game1();
+            Games.Add(game);
             VirtualGamePad pad = new VirtualGamePad(game);
             game.Components.Add(pad);
             session = new Session(game, pad);
@@ -273,6 +277,10 @@ namespace AstroWarz.Tests
 
         static object Wrap(object value)
         {
+            if (value is Array array && array.GetType().GetElementType().IsPublic == false)
+            {
+                return array.Cast<object>().Select(Wrap).ToArray();
+            }
             if (value == null || value.GetType().IsPublic == true)
             {
                 return value;
@@ -281,11 +289,12 @@ namespace AstroWarz.Tests
             {
                 return value.ToString();
             }
-            if (value is Array array)
-            {
-                return array.Cast<object>().Select(Wrap).ToArray();
-            }
             return new Fields(value);
+        }
+
+        public object Get(string name)
+        {
+            return Wrap(Field(name).GetValue(Target));
         }
 
         public override bool TryGetMember(GetMemberBinder binder, out object result)
