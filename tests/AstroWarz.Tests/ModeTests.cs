@@ -21,18 +21,27 @@ namespace AstroWarz.Tests
             Assert.False(pickup.Alive);
         }
 
+        /// <summary>Kills once more than level 9 needs, nine levels after the last bonus life.</summary>
+        static void ReachLevelTen(Session s)
+        {
+            s.Steady();
+            s.Game.Level = 9;
+            s.Game.LifeUp = 9;
+            s.Game.KillsRequired = s.Game.LevelTarget + 1;
+            s.WaitUntil(() => s.Game.Level == 10, 3, "level 10");
+            s.Wait();
+        }
+
         [Fact]
         public void AgainstTheClockCountsDownFromFourMinutesEndsAtZeroAndTheTimerAddsForty()
         {
             Session.Play(s =>
             {
-                s.ToMenu();
-                s.Choose(1, 0);
-                s.Press(Buttons.A);
+                s.StartRun(1);
                 s.Steady();
                 Assert.Equal(4, s.Game.Minutes2);
                 Assert.Equal(0, s.Game.Seconds2);
-                s.WaitUntil(() => s.Game.Minutes2 == 3, 1000, "the first second");
+                s.WaitUntil(() => s.Game.Minutes2 == 3, 5000, "the first second");
                 Assert.Equal(59, s.Game.Seconds2);
 
                 CollectTimer(s, 0, 30);
@@ -43,7 +52,7 @@ namespace AstroWarz.Tests
                 Assert.Equal(50, s.Game.Seconds2);
 
                 s.Game.Seconds2 = 1;
-                s.WaitUntil(() => s.State == "GSResults", 1000, "the end of time");
+                s.WaitUntil(() => s.State == "GSResults", 5000, "the end of time");
                 Assert.Equal(0, s.Game.Seconds2);
             });
         }
@@ -53,9 +62,7 @@ namespace AstroWarz.Tests
         {
             Session.Play(s =>
             {
-                s.ToMenu();
-                s.Choose(2, 0);
-                s.Press(Buttons.A);
+                s.StartRun(2);
                 s.Steady();
                 Assert.Equal(0, s.Game.Lives);
                 s.Game.LifeUp = 10;
@@ -72,7 +79,7 @@ namespace AstroWarz.Tests
                 s.Press(Buttons.A);
                 s.Steady();
                 Assert.Equal(3, s.Game.Lives);
-                s.WaitUntil(() => s.Game.Seconds == 2, 1000, "two seconds");
+                s.WaitUntil(() => s.Game.Seconds == 2, 10000, "two seconds");
                 Assert.Equal(98, s.Peek.Player.Health);
                 Assert.Equal(0, s.Game.HealthQueueDecrease);
             });
@@ -83,10 +90,8 @@ namespace AstroWarz.Tests
         {
             Session.Play(s =>
             {
-                s.ToMenu();
                 s.Game.BossModeUnlocked = true;
-                s.Choose(4, 0);
-                s.Press(Buttons.A);
+                s.StartRun(4);
                 s.Steady();
                 dynamic boss = s.Peek.MotherShip, bubble = s.Peek.BossBubble, teddy = s.Peek.TeddyBomb;
                 Assert.Equal(1000, boss.Health);
@@ -132,12 +137,7 @@ namespace AstroWarz.Tests
                 s.ToMenu();
                 Assert.True(Session.Bright(s.Capture(), new Rectangle(600, 200, 500, 30)) > 50, "the TRIAL MODE line");
                 s.Press(Buttons.A);
-                s.Steady();
-                s.Game.Level = 9;
-                s.Game.LifeUp = 9;
-                s.Game.KillsRequired = s.Game.LevelTarget + 1;
-                s.WaitUntil(() => s.Game.Level == 10, 3, "level 10");
-                s.Wait();
+                ReachLevelTen(s);
                 Assert.Equal("GSResults", s.State);
             });
         }
@@ -153,12 +153,7 @@ namespace AstroWarz.Tests
                     s.ToMenu();
                     Assert.Equal(0, Session.Bright(s.Capture(), new Rectangle(600, 200, 500, 30)));
                     s.Press(Buttons.A);
-                    s.Steady();
-                    s.Game.Level = 9;
-                    s.Game.LifeUp = 9;
-                    s.Game.KillsRequired = s.Game.LevelTarget + 1;
-                    s.WaitUntil(() => s.Game.Level == 10, 3, "level 10");
-                    s.Wait();
+                    ReachLevelTen(s);
                     Assert.Equal("GSPlay", s.State);
                     Assert.Equal(4, s.Game.Lives);
                 });

@@ -126,9 +126,7 @@ namespace AstroWarz.Tests
         {
             Session.Play(s =>
             {
-                s.ToMenu();
-                s.Choose(0, 1);
-                s.Press(Buttons.A);
+                s.StartRun(0, 1);
                 s.Steady();
                 Assert.Equal("HARD", s.Game.Difficulty);
                 Assert.Equal(0, s.Game.Teddies);

@@ -197,10 +197,14 @@ namespace AstroWarz.Tests
             Assert.Equal("GSMenu", State);
         }
 
-        /// <summary>From the main menu, Play.</summary>
-        public void StartRun()
+        /// <summary>From the main menu, Play, after choosing the options when any are given.</summary>
+        public void StartRun(int modes = 0, int difficulties = 0)
         {
             ToMenu();
+            if (modes + difficulties > 0)
+            {
+                Choose(modes, difficulties);
+            }
             Press(Buttons.A);
             Assert.Equal("GSPlay", State);
         }

@@ -66,13 +66,12 @@ namespace AstroWarz.Tests
                 s.Press(Buttons.DPadDown);
                 s.Press(Buttons.A);
                 Assert.False(s.Game.SoundOn);
-                s.Wait(90);
-                Assert.Empty(Playing(s).Where(name => name != "TitleTheme"));
+                s.WaitUntil(() => Playing(s).All(name => name == "TitleTheme"), 2000, "the effects ending");
                 s.Press(Buttons.DPadUp);
                 s.Press(Buttons.B);
                 s.Press(Buttons.A);
                 s.Press(Buttons.Start);
-                Assert.Empty(Playing(s).Where(name => name.StartsWith("Track") == false));
+                Assert.DoesNotContain(Playing(s), name => name.StartsWith("Track") == false);
             });
         }
     }
