@@ -79,6 +79,7 @@ namespace AstroWarz.Tests
                 s.Press(Buttons.A);
                 s.Steady();
                 Assert.Equal(3, s.Game.Lives);
+                s.Game.MaxEnemies = 1;
                 s.WaitUntil(() => s.Game.Seconds == 2, 10000, "two seconds");
                 Assert.Equal(98, s.Peek.Player.Health);
                 Assert.Equal(0, s.Game.HealthQueueDecrease);
