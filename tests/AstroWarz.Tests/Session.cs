@@ -57,6 +57,7 @@ namespace AstroWarz.Tests
             game.Components.Add(pad);
             session = new Session(game, pad);
             game.Components.Add(session);
+            // Frames follow one another at once, each one Update then one Draw.
             game.IsFixedTimeStep = false;
             Thread thread = new Thread(() =>
             {
