@@ -4205,11 +4205,11 @@ namespace AstroWarz
             // the game runs in.
             if (TakeScreenShot == true)
             {
-                Color[] Frame = new Color[GraphicsDevice.PresentationParameters.BackBufferWidth * GraphicsDevice.PresentationParameters.BackBufferHeight];
-                GraphicsDevice.GetBackBufferData(Frame);
                 using (Texture2D Shot = new Texture2D(GraphicsDevice, GraphicsDevice.PresentationParameters.BackBufferWidth, GraphicsDevice.PresentationParameters.BackBufferHeight))
                 using (System.IO.Stream File = System.IO.File.Create("ScreenShot" + ScreenCount.ToString() + ".png"))
                 {
+                    Color[] Frame = new Color[Shot.Width * Shot.Height];
+                    GraphicsDevice.GetBackBufferData(Frame);
                     Shot.SetData(Frame);
                     Shot.SaveAsPng(File, Shot.Width, Shot.Height);
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
 using System.Reflection;
@@ -39,7 +40,7 @@ namespace AstroWarz.Tests
             Peek = new Fields(game);
         }
 
-        static readonly System.Collections.Generic.List<Game1> Games = new System.Collections.Generic.List<Game1>();
+        static readonly List<Game1> Games = new List<Game1>();
 
         [DllImport("libSDL2-2.0.so.0")]
         static extern int SDL_JoystickDetachVirtual(int deviceIndex);
@@ -150,9 +151,9 @@ namespace AstroWarz.Tests
             Wait(frames);
         }
 
-        public void Release(int frames = 4)
+        public void Release()
         {
-            Hold(new GamePadState(), frames);
+            Hold(new GamePadState());
         }
 
         public void Press(params Buttons[] buttons)
