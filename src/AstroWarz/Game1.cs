@@ -120,7 +120,7 @@ namespace AstroWarz
 
         public int LifeUpX;
         public int LevelUpX;
-        public int LevelUpY;
+        public int LevelUpY = 360;
 
         public string Difficulty = "NORMAL";
         public string GameModeString = "DEFAULT";
@@ -1905,8 +1905,8 @@ namespace AstroWarz
             {
 
                 // Level-up banner slides right to X 500 and then up to Y 84, 8 pixels per frame,
-                // before hiding. It reads its starting Y from LevelUpY, which is reset to 0 when
-                // it hides.
+                // before hiding. It reads its starting Y from LevelUpY, which is reset to 360, the
+                // middle of the screen, when it hides.
                 if (LevelUpX < 500)
                 {
                     LevelUpX += 8;
@@ -1918,7 +1918,7 @@ namespace AstroWarz
                 else
                 {
                     LevelUpX = 0;
-                    LevelUpY = 0;
+                    LevelUpY = 360;
                     DoRenderLevelUp = false;
                 }
             }
@@ -2707,6 +2707,18 @@ namespace AstroWarz
                         MotherShip.Health -= 50;
                         SonarBomb.Alive = false;
                         Score += 100;
+
+                        if (MotherShip.Health <= 0)
+                        {
+                            MusicCue.Stop(AudioStopOptions.Immediate);
+                            if (SoundOn == true)
+                            {
+                                SoundBank.PlayCue("GameFinish");
+                            }
+                            Score += 100000;
+                            BossDefeated = true;
+                            currentGameState = GameState.GSResults;
+                        }
                     }
                 }
 
@@ -2898,13 +2910,14 @@ namespace AstroWarz
             ShieldPickup.Alive = false;
             SonarPickup.Alive = false;
             TimerPickup.Alive = false;
+            RocketPickup.Alive = false;
 
             BossDefeated = false;
 
             
 
             // Pool slots are only marked dead. The objects and models are kept for reuse.
-            for (int i = 1; i < 100; i++)
+            for (int i = 0; i < 100; i++)
             {
                 if (Missiles[i].Alive == true)
                 {
@@ -3008,6 +3021,8 @@ namespace AstroWarz
                 BossBubble.Alive = true;
 
                 BossCutter.Alive = false;
+                BossBusy = false;
+                InTheAir = false;
 
                 Stunned = false;
 
@@ -3429,11 +3444,15 @@ namespace AstroWarz
                 }
 
                
-                // Each level adds EnemiesAmount active slots, kept below 100 so indexes stay
-                // inside Enemies (101 entries). LevelTarget then follows the new count.
+                // Each level adds EnemiesAmount active slots, up to 100 so indexes stay inside
+                // Enemies (101 entries). LevelTarget then follows the new count.
                 if (MaxEnemies + EnemiesAmount < 100)
                 {
                     MaxEnemies += EnemiesAmount;
+                }
+                else
+                {
+                    MaxEnemies = 100;
                 }
                 LevelTarget = MaxEnemies * Amount;
                 SpawnTime += 5;

@@ -87,7 +87,7 @@ namespace AstroWarz.Tests
         }
 
         [Fact]
-        public void BossBattleTheTeddyDropsTheBubbleThenMissilesBeatTheMothership()
+        public void BossBattleTheTeddyDropsTheBubbleThenMissilesBeatTheMothershipAndTheNextRunStartsAfresh()
         {
             Session.Play(s =>
             {
@@ -127,6 +127,12 @@ namespace AstroWarz.Tests
                 Assert.True(s.Game.Score > 100000);
                 Color[] frame = s.Capture();
                 Assert.True(Session.Bright(frame, new Rectangle(700, 600, 400, 30)) > 50, "BOSS DEFEATED shows");
+
+                s.Game.BossBusy = true;
+                s.Peek.BossCutter.Alive = true;
+                s.Press(Buttons.A);
+                Assert.Equal("GSPlay", s.State);
+                Assert.False(s.Game.BossBusy, "a cutter attack cut short by the end of the last run holds back none in this one");
             });
         }
 
