@@ -3520,11 +3520,11 @@ namespace AstroWarz
                             if (GameMode != 5)
                             {
 
-                                int num = RandNum.Next(7) + 1;
+                                int track = RandNum.Next(7) + 1;
 
-                                if (num != PrevTrack)
+                                if (track != PrevTrack)
                                 {
-                                    switch (num)
+                                    switch (track)
                                     {
                                         case 1:
                                             MusicCue = SoundBank.GetCue("Track1");
@@ -3557,7 +3557,7 @@ namespace AstroWarz
                                     }
                                 }
 
-                                PrevTrack = num;
+                                PrevTrack = track;
 
                             }
                             else
