@@ -2354,7 +2354,7 @@ namespace AstroWarz
                 {
                     RapidFireAmmo += 200;
                     // Each pickup adds 200 rounds, capped at 999.
-                    RapidFireAmmo = (int)MathHelper.Clamp(RapidFireAmmo, 0, 999);
+                    RapidFireAmmo = MathHelper.Clamp(RapidFireAmmo, 0, 999);
                     if (SoundOn == true)
                     {
                         SoundBank.PlayCue("Pickup");
@@ -2934,8 +2934,6 @@ namespace AstroWarz
                 BossMissiles[i].Alive = false;
             }
 
-            int a;
-            
             // Enemies return to the same 300-frame respawn wait as after a kill, so the arena
             // fills gradually at the start.
             for (int i = 1; i < 100; i++)
@@ -2943,8 +2941,6 @@ namespace AstroWarz
                 Explosions[i].Alive = false;
 
 
-                a = RandNum.Next(2);
-               
                 Enemies[i].Alive = false;
                 Enemies[i].ReSpawnTimer = 300;
                 Enemies[i].Model = Content.Load<Model>(@"Models\Alien1");
